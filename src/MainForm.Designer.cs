@@ -2,15 +2,8 @@ namespace BasecampFileUploader
 {
     partial class MainForm
     {
-        /// <summary>
-        /// Required designer variable.
-        /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        /// <summary>
-        /// Clean up any resources being used.
-        /// </summary>
-        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -22,10 +15,6 @@ namespace BasecampFileUploader
 
         #region Windows Form Designer generated code
 
-        /// <summary>
-        /// Required method for Designer support - do not modify
-        /// the contents of this method with the code editor.
-        /// </summary>
         private void InitializeComponent()
         {
             this.label1 = new System.Windows.Forms.Label();
@@ -51,184 +40,123 @@ namespace BasecampFileUploader
             this.uploadButton = new System.Windows.Forms.Button();
             this.statusLabel = new System.Windows.Forms.Label();
             this.SuspendLayout();
-            // 
-            // label1
-            // 
+
             this.label1.AutoSize = true;
             this.label1.Location = new System.Drawing.Point(12, 15);
-            this.label1.Name = "label1";
-            this.label1.TabIndex = 0;
             this.label1.Text = "Basecamp URL";
-            // 
-            // urlTextBox
-            // 
+
             this.urlTextBox.Location = new System.Drawing.Point(95, 12);
             this.urlTextBox.Name = "urlTextBox";
             this.urlTextBox.Size = new System.Drawing.Size(200, 20);
             this.urlTextBox.TabIndex = 1;
-            // 
-            // label2
-            // 
+
             this.label2.AutoSize = true;
             this.label2.Location = new System.Drawing.Point(305, 15);
-            this.label2.Name = "label2";
-            this.label2.TabIndex = 2;
             this.label2.Text = "User name";
-            // 
-            // userTextBox
-            // 
+
             this.userTextBox.Location = new System.Drawing.Point(370, 12);
             this.userTextBox.Name = "userTextBox";
             this.userTextBox.Size = new System.Drawing.Size(100, 20);
             this.userTextBox.TabIndex = 3;
-            // 
-            // label3
-            // 
+
             this.label3.AutoSize = true;
             this.label3.Location = new System.Drawing.Point(480, 15);
-            this.label3.Name = "label3";
-            this.label3.TabIndex = 4;
             this.label3.Text = "Password";
-            // 
-            // passwordTextBox
-            // 
+
             this.passwordTextBox.Location = new System.Drawing.Point(540, 12);
             this.passwordTextBox.Name = "passwordTextBox";
             this.passwordTextBox.Size = new System.Drawing.Size(100, 20);
             this.passwordTextBox.TabIndex = 5;
             this.passwordTextBox.UseSystemPasswordChar = true;
-            // 
-            // connectButton
-            // 
+
             this.connectButton.Location = new System.Drawing.Point(650, 10);
             this.connectButton.Name = "connectButton";
             this.connectButton.Size = new System.Drawing.Size(75, 23);
             this.connectButton.TabIndex = 6;
             this.connectButton.Text = "Connect";
-            // 
-            // label4
-            // 
+            this.connectButton.Click += new System.EventHandler(this.connectButton_Click);
+
             this.label4.AutoSize = true;
             this.label4.Location = new System.Drawing.Point(12, 44);
-            this.label4.Name = "label4";
-            this.label4.TabIndex = 7;
             this.label4.Text = "Project";
-            // 
-            // projectComboBox
-            // 
+
             this.projectComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.projectComboBox.Location = new System.Drawing.Point(95, 41);
             this.projectComboBox.Name = "projectComboBox";
             this.projectComboBox.Size = new System.Drawing.Size(300, 21);
             this.projectComboBox.TabIndex = 8;
-            // 
-            // label5
-            // 
+            this.projectComboBox.SelectedIndexChanged += new System.EventHandler(this.projectComboBox_SelectedIndexChanged);
+
             this.label5.AutoSize = true;
             this.label5.Location = new System.Drawing.Point(12, 71);
-            this.label5.Name = "label5";
-            this.label5.TabIndex = 9;
             this.label5.Text = "Message";
-            // 
-            // messageComboBox
-            // 
+
             this.messageComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.messageComboBox.Location = new System.Drawing.Point(95, 68);
             this.messageComboBox.Name = "messageComboBox";
             this.messageComboBox.Size = new System.Drawing.Size(300, 21);
             this.messageComboBox.TabIndex = 10;
-            // 
-            // label6
-            // 
+
             this.label6.AutoSize = true;
             this.label6.Location = new System.Drawing.Point(12, 98);
-            this.label6.Name = "label6";
-            this.label6.TabIndex = 11;
             this.label6.Text = "Category";
-            // 
-            // categoryComboBox
-            // 
+
             this.categoryComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.categoryComboBox.Location = new System.Drawing.Point(95, 95);
             this.categoryComboBox.Name = "categoryComboBox";
             this.categoryComboBox.Size = new System.Drawing.Size(150, 21);
             this.categoryComboBox.TabIndex = 12;
-            // 
-            // label7
-            // 
+
             this.label7.AutoSize = true;
             this.label7.Location = new System.Drawing.Point(255, 98);
-            this.label7.Name = "label7";
-            this.label7.TabIndex = 13;
             this.label7.Text = "Title";
-            // 
-            // titleTextBox
-            // 
+
             this.titleTextBox.Location = new System.Drawing.Point(290, 95);
             this.titleTextBox.Name = "titleTextBox";
             this.titleTextBox.Size = new System.Drawing.Size(435, 20);
             this.titleTextBox.TabIndex = 14;
-            // 
-            // label8
-            // 
+
             this.label8.AutoSize = true;
             this.label8.Location = new System.Drawing.Point(12, 125);
-            this.label8.Name = "label8";
-            this.label8.TabIndex = 15;
             this.label8.Text = "Body";
-            // 
-            // bodyTextBox
-            // 
+
             this.bodyTextBox.Multiline = true;
             this.bodyTextBox.Location = new System.Drawing.Point(95, 122);
             this.bodyTextBox.Name = "bodyTextBox";
             this.bodyTextBox.Size = new System.Drawing.Size(630, 80);
             this.bodyTextBox.TabIndex = 16;
-            // 
-            // label9
-            // 
+
             this.label9.AutoSize = true;
             this.label9.Location = new System.Drawing.Point(12, 214);
-            this.label9.Name = "label9";
-            this.label9.TabIndex = 17;
             this.label9.Text = "File";
-            // 
-            // fileTextBox
-            // 
+
             this.fileTextBox.Location = new System.Drawing.Point(95, 211);
             this.fileTextBox.Name = "fileTextBox";
             this.fileTextBox.Size = new System.Drawing.Size(549, 20);
             this.fileTextBox.TabIndex = 18;
-            // 
-            // browseButton
-            // 
+
             this.browseButton.Location = new System.Drawing.Point(650, 209);
             this.browseButton.Name = "browseButton";
             this.browseButton.Size = new System.Drawing.Size(75, 23);
             this.browseButton.TabIndex = 19;
             this.browseButton.Text = "Browse...";
             this.browseButton.Click += new System.EventHandler(this.browseButton_Click);
-            // 
-            // uploadButton
-            // 
+
             this.uploadButton.Location = new System.Drawing.Point(95, 240);
             this.uploadButton.Name = "uploadButton";
             this.uploadButton.Size = new System.Drawing.Size(75, 23);
             this.uploadButton.TabIndex = 20;
             this.uploadButton.Text = "Upload";
-            // 
-            // statusLabel
-            // 
+
             this.statusLabel.Location = new System.Drawing.Point(12, 272);
             this.statusLabel.Name = "statusLabel";
             this.statusLabel.Size = new System.Drawing.Size(713, 40);
             this.statusLabel.TabIndex = 21;
-            // 
-            // MainForm
-            // 
+
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(737, 320);
+
             this.Controls.Add(this.label1);
             this.Controls.Add(this.urlTextBox);
             this.Controls.Add(this.label2);
@@ -251,6 +179,7 @@ namespace BasecampFileUploader
             this.Controls.Add(this.browseButton);
             this.Controls.Add(this.uploadButton);
             this.Controls.Add(this.statusLabel);
+
             this.Name = "MainForm";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_FormClosing);
             this.ResumeLayout(false);

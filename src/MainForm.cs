@@ -1,15 +1,92 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
+using System.Xml;
 
 namespace BasecampFileUploader
 {
     public partial class MainForm : Form
     {
+        private readonly WebApi _reader = new HttpWeb();
+
         public MainForm()
         {
             InitializeComponent();
             Text = Program.PRODUCT_NAME;
             fileTextBox.Text = Properties.Settings.Default.LastFile;
+        }
+
+        private string Url
+        {
+            get { return urlTextBox.Text.TrimEnd('/'); }
+        }
+
+        private void connectButton_Click(object sender, EventArgs e)
+        {
+            if (!Utils.IsValidUrl(Url))
+            {
+                statusLabel.Text = "Invalid Basecamp URL: " + urlTextBox.Text;
+                return;
+            }
+
+            projectComboBox.Items.Clear();
+            var projects = ReadList("/projects.xml", p => new Project(p["id"].InnerText, p["name"].InnerText, p["company"]["name"].InnerText));
+            if (projects != null)
+            {
+                projectComboBox.Items.AddRange(projects.ToArray());
+            }
+        }
+
+        private void projectComboBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            var project = (Project)projectComboBox.SelectedItem;
+            if (project.Messages == null)
+            {
+                var path = "/projects/" + project.Id;
+                var messages = ReadList(path + "/posts.xml", p => new Message(p["id"].InnerText, p["title"].InnerText));
+                var categories = ReadList(path + "/categories.xml?type=post", c => new Category(c["id"].InnerText, c["name"].InnerText));
+                var persons = ReadList(path + "/people.xml", p => p["id"].InnerText);
+                if (messages == null || categories == null || persons == null)
+                {
+                    return;
+                }
+                project.Messages = messages;
+                project.Categories = categories;
+                project.Persons = persons;
+            }
+
+            messageComboBox.Items.Clear();
+            messageComboBox.Items.Add("(new message)");
+            messageComboBox.Items.AddRange(project.Messages.ToArray());
+            messageComboBox.SelectedIndex = 0;
+            categoryComboBox.Items.Clear();
+            categoryComboBox.Items.AddRange(project.Categories.ToArray());
+            if (categoryComboBox.Items.Count > 0)
+            {
+                categoryComboBox.SelectedIndex = 0;
+            }
+        }
+
+        /// <summary>
+        /// Reads an XML array from the account through HttpWeb, one item for each of its elements.
+        /// Null when HttpWeb failed; it has shown the error.
+        /// </summary>
+        private List<T> ReadList<T>(string path, Func<XmlElement, T> create)
+        {
+            var response = _reader.Get(Url + path, userTextBox.Text, passwordTextBox.Text);
+            if (response == null)
+            {
+                return null;
+            }
+
+            var xml = new XmlDocument();
+            xml.LoadXml(Utils.GetXMLFromResponse(response));
+            var list = new List<T>();
+            foreach (XmlElement element in xml.DocumentElement.SelectNodes("*"))
+            {
+                list.Add(create(element));
+            }
+            return list;
         }
 
         private void browseButton_Click(object sender, EventArgs e)

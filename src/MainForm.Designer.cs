@@ -2,17 +2,6 @@ namespace BasecampFileUploader
 {
     partial class MainForm
     {
-        private System.ComponentModel.IContainer components = null;
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
         #region Windows Form Designer generated code
 
         private void InitializeComponent()
@@ -46,7 +35,6 @@ namespace BasecampFileUploader
             this.label1.Text = "Basecamp URL";
 
             this.urlTextBox.Location = new System.Drawing.Point(95, 12);
-            this.urlTextBox.Name = "urlTextBox";
             this.urlTextBox.Size = new System.Drawing.Size(200, 20);
             this.urlTextBox.TabIndex = 1;
 
@@ -55,7 +43,6 @@ namespace BasecampFileUploader
             this.label2.Text = "User name";
 
             this.userTextBox.Location = new System.Drawing.Point(370, 12);
-            this.userTextBox.Name = "userTextBox";
             this.userTextBox.Size = new System.Drawing.Size(100, 20);
             this.userTextBox.TabIndex = 3;
 
@@ -64,13 +51,11 @@ namespace BasecampFileUploader
             this.label3.Text = "Password";
 
             this.passwordTextBox.Location = new System.Drawing.Point(540, 12);
-            this.passwordTextBox.Name = "passwordTextBox";
             this.passwordTextBox.Size = new System.Drawing.Size(100, 20);
             this.passwordTextBox.TabIndex = 5;
             this.passwordTextBox.UseSystemPasswordChar = true;
 
             this.connectButton.Location = new System.Drawing.Point(650, 10);
-            this.connectButton.Name = "connectButton";
             this.connectButton.Size = new System.Drawing.Size(75, 23);
             this.connectButton.TabIndex = 6;
             this.connectButton.Text = "Connect";
@@ -82,7 +67,6 @@ namespace BasecampFileUploader
 
             this.projectComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.projectComboBox.Location = new System.Drawing.Point(95, 41);
-            this.projectComboBox.Name = "projectComboBox";
             this.projectComboBox.Size = new System.Drawing.Size(300, 21);
             this.projectComboBox.TabIndex = 8;
             this.projectComboBox.SelectedIndexChanged += new System.EventHandler(this.projectComboBox_SelectedIndexChanged);
@@ -93,7 +77,6 @@ namespace BasecampFileUploader
 
             this.messageComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.messageComboBox.Location = new System.Drawing.Point(95, 68);
-            this.messageComboBox.Name = "messageComboBox";
             this.messageComboBox.Size = new System.Drawing.Size(300, 21);
             this.messageComboBox.TabIndex = 10;
 
@@ -103,7 +86,6 @@ namespace BasecampFileUploader
 
             this.categoryComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.categoryComboBox.Location = new System.Drawing.Point(95, 95);
-            this.categoryComboBox.Name = "categoryComboBox";
             this.categoryComboBox.Size = new System.Drawing.Size(150, 21);
             this.categoryComboBox.TabIndex = 12;
 
@@ -112,7 +94,6 @@ namespace BasecampFileUploader
             this.label7.Text = "Title";
 
             this.titleTextBox.Location = new System.Drawing.Point(290, 95);
-            this.titleTextBox.Name = "titleTextBox";
             this.titleTextBox.Size = new System.Drawing.Size(435, 20);
             this.titleTextBox.TabIndex = 14;
 
@@ -122,7 +103,6 @@ namespace BasecampFileUploader
 
             this.bodyTextBox.Multiline = true;
             this.bodyTextBox.Location = new System.Drawing.Point(95, 122);
-            this.bodyTextBox.Name = "bodyTextBox";
             this.bodyTextBox.Size = new System.Drawing.Size(630, 80);
             this.bodyTextBox.TabIndex = 16;
 
@@ -131,25 +111,22 @@ namespace BasecampFileUploader
             this.label9.Text = "File";
 
             this.fileTextBox.Location = new System.Drawing.Point(95, 211);
-            this.fileTextBox.Name = "fileTextBox";
             this.fileTextBox.Size = new System.Drawing.Size(549, 20);
             this.fileTextBox.TabIndex = 18;
 
             this.browseButton.Location = new System.Drawing.Point(650, 209);
-            this.browseButton.Name = "browseButton";
             this.browseButton.Size = new System.Drawing.Size(75, 23);
             this.browseButton.TabIndex = 19;
             this.browseButton.Text = "Browse...";
             this.browseButton.Click += new System.EventHandler(this.browseButton_Click);
 
             this.uploadButton.Location = new System.Drawing.Point(95, 240);
-            this.uploadButton.Name = "uploadButton";
             this.uploadButton.Size = new System.Drawing.Size(75, 23);
             this.uploadButton.TabIndex = 20;
             this.uploadButton.Text = "Upload";
+            this.uploadButton.Click += new System.EventHandler(this.uploadButton_Click);
 
             this.statusLabel.Location = new System.Drawing.Point(12, 272);
-            this.statusLabel.Name = "statusLabel";
             this.statusLabel.Size = new System.Drawing.Size(713, 40);
             this.statusLabel.TabIndex = 21;
 

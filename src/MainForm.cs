@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 
@@ -8,6 +10,7 @@ namespace BasecampFileUploader
     public partial class MainForm : Form
     {
         private readonly WebApi _reader = new HttpWeb();
+        private readonly WebApi _writer = new CurlExe();
 
         public MainForm()
         {
@@ -65,6 +68,76 @@ namespace BasecampFileUploader
             {
                 categoryComboBox.SelectedIndex = 0;
             }
+        }
+
+        private void uploadButton_Click(object sender, EventArgs e)
+        {
+            var project = projectComboBox.SelectedItem as Project;
+            var message = messageComboBox.SelectedItem as Message;
+            var file = fileTextBox.Text;
+            if (project == null)
+            {
+                statusLabel.Text = "Choose a project.";
+                return;
+            }
+            if (!File.Exists(file))
+            {
+                statusLabel.Text = "No such file: " + file;
+                return;
+            }
+            if (message == null && titleTextBox.Text.Length == 0)
+            {
+                statusLabel.Text = "A new message needs a title.";
+                return;
+            }
+
+            var response = _writer.PostBinaryFile(Url + "/upload", userTextBox.Text, passwordTextBox.Text, file);
+            var xml = Utils.GetXMLFromResponse(response);
+            if (xml.Length == 0)
+            {
+                statusLabel.Text = "Upload failed: " + response;
+                return;
+            }
+            var upload = new XmlDocument();
+            upload.LoadXml(xml);
+
+            var request = new StringBuilder("<request>");
+            if (message == null)
+            {
+                var category = categoryComboBox.SelectedItem as Category;
+                request.AppendFormat("<post><category-id>{0}</category-id><title>{1}</title><body>{2}</body></post>",
+                    category == null ? "" : Utils.NormalizeXML(category.Id), Utils.NormalizeXML(titleTextBox.Text), Utils.NormalizeXML(bodyTextBox.Text));
+            }
+            foreach (var person in project.Persons)
+            {
+                request.AppendFormat("<notify>{0}</notify>", Utils.NormalizeXML(person));
+            }
+            request.AppendFormat("<attachments><file><file>{0}</file><content-type>{1}</content-type><original-filename>{2}</original-filename></file></attachments></request>",
+                Utils.NormalizeXML(upload.DocumentElement["id"].InnerText), Utils.NormalizeXML(Utils.GetMimeTypeFromFile(file)), Utils.NormalizeXML(Path.GetFileName(file)));
+
+            if (message == null)
+            {
+                response = _writer.Post(Url + "/projects/" + project.Id + "/posts.xml", userTextBox.Text, passwordTextBox.Text, request.ToString(), false);
+                var location = Utils.GetHeaderFromResponse(response, "Location");
+                if (location.Length > 0)
+                {
+                    var created = new Message(Path.GetFileNameWithoutExtension(location), titleTextBox.Text);
+                    project.Messages.Add(created);
+                    messageComboBox.Items.Add(created);
+                    statusLabel.Text = "Uploaded as a new message: " + location;
+                    return;
+                }
+            }
+            else
+            {
+                response = _writer.Put(Url + "/posts/" + message.Id + ".xml", userTextBox.Text, passwordTextBox.Text, request.ToString(), false);
+                if (Utils.GetHeaderFromResponse(response, "HTTP/").Contains(" 200 "))
+                {
+                    statusLabel.Text = "Uploaded onto " + message.Title + ".";
+                    return;
+                }
+            }
+            statusLabel.Text = "Upload failed: " + response;
         }
 
         /// <summary>

@@ -9,30 +9,23 @@ namespace IWshRuntimeLibrary
         object CreateShortcut(string pathLink);
     }
 
-    public interface IWshShortcut
-    {
-        string TargetPath { get; set; }
-        string Description { get; set; }
-        void Save();
-    }
-
     public class WshShell : IWshShell
     {
         public object CreateShortcut(string pathLink)
         {
-            return new Shortcut { FullName = pathLink };
+            return new IWshShortcut { FullName = pathLink };
         }
+    }
 
-        private class Shortcut : IWshShortcut
+    public class IWshShortcut
+    {
+        public string FullName;
+        public string TargetPath;
+        public string Description;
+
+        public void Save()
         {
-            public string FullName;
-            public string TargetPath { get; set; }
-            public string Description { get; set; }
-
-            public void Save()
-            {
-                File.WriteAllText(FullName, TargetPath + "\n" + Description + "\n");
-            }
+            File.WriteAllText(FullName, TargetPath + "\n" + Description + "\n");
         }
     }
 }

@@ -7,8 +7,7 @@ import xml.etree.ElementTree as ET
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 
 ACCOUNT = json.load(open(os.path.join(os.path.dirname(os.path.abspath(__file__)), "basecamp.json")))
-ITEM = {"projects": "project", "posts": "post", "categories": "category", "people": "person",
-        "attachments": "attachment"}
+ITEM = {"categories": "category", "people": "person"}
 UPLOADS = {}
 ATTACHMENTS = {}  # message id: its attachments
 
@@ -17,7 +16,7 @@ def element(tag, value):
     e = ET.Element(tag)
     if isinstance(value, list):
         e.set("type", "array")
-        e.extend(element(ITEM[tag], v) for v in value)
+        e.extend(element(ITEM.get(tag, tag[:-1]), v) for v in value)
     elif isinstance(value, dict):
         e.extend(element(k, v) for k, v in value.items())
     else:

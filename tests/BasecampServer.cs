@@ -28,9 +28,11 @@ namespace BasecampFileUploader.Tests
             listener.Stop();
             Url = "http://127.0.0.1:" + port;
 
-            var script = AppDomain.CurrentDomain.BaseDirectory + "basecamp.py";
-            _process = new Process { StartInfo = new ProcessStartInfo("python3", "\"" + script + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true } };
-            _process.OutputDataReceived += (sender, e) => { lock (Output) Output.Add(e.Data); };
+            var start = new ProcessStartInfo("python3", "basecamp.py " + port) { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory };
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = start.RedirectStandardError = true;
+            _process = new Process { StartInfo = start };
+            _process.OutputDataReceived += (sender, e) => Output.Add(e.Data);
             _process.Start();
             _process.BeginOutputReadLine();
             _process.BeginErrorReadLine();
@@ -46,9 +48,18 @@ namespace BasecampFileUploader.Tests
             form.Show();
             form.urlTextBox.Text = Url;
             form.userTextBox.Text = "admin";
-            form.passwordTextBox.Text = "secret";
+            form.passwordTextBox.Text = "open \"sesame\\";
             form.connectButton.PerformClick();
             return form;
+        }
+
+        public bool Printed(string line)
+        {
+            for (int i = 0; i < 50 && !Output.Contains(line); i++)
+            {
+                Thread.Sleep(100);
+            }
+            return Output.Contains(line);
         }
 
         public void Dispose()

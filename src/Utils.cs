@@ -121,7 +121,7 @@ namespace BasecampFileUploader
                 case ".jar": case ".java": return "application/java";
                 case ".asf": case ".asx": return "video/x-ms-asf";
                 case ".wma": return "audio/x-ms-wma";
-                case ".wmv": return "audio/x-ms-wmv"; 
+                case ".wmv": return "video/x-ms-wmv"; 
                 case ".wm": return "video/x-ms-wm";
                 // Listed extensions never touch the disk. Any other extension requires the file to
                 // exist.

@@ -18,20 +18,23 @@ namespace BasecampFileUploader
             const string fmt = "--include --header \"Accept: application/xml\" --header \"Content-Type: application/xml\" --user {0}:{1} {2}";
             var arguments = string.Format(fmt, QuoteArgument(user), QuoteArgument(password), QuoteArgument(url));
 
-            var p = new Process();
-            p.StartInfo.FileName = curlPath;
-            p.StartInfo.Arguments = arguments;
-            p.StartInfo.CreateNoWindow = true;
-            p.StartInfo.UseShellExecute = false;
-            p.StartInfo.RedirectStandardOutput = true;
+            using (var p = new Process())
+            {
+                p.StartInfo.FileName = curlPath;
+                p.StartInfo.Arguments = arguments;
+                p.StartInfo.CreateNoWindow = true;
+                p.StartInfo.UseShellExecute = false;
+                p.StartInfo.RedirectStandardOutput = true;
 
-            p.Start();
-            // Output is read to the end before waiting. Waiting first could block once the pipe
-            // buffer fills.
-            var response = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
+                p.Start();
+                // Output is read to the end before waiting. Waiting first could block once the pipe
+                // buffer fills.
+                var response = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                p.StandardOutput.Close();
 
-            return response;
+                return response;
+            }
         }
 
         public string Put(string url, string user, string password, string request, bool requestIsFileName)
@@ -43,18 +46,21 @@ namespace BasecampFileUploader
             const string fmt = "--include --header \"Accept: application/xml\" --header \"Content-Type: application/xml\" -X PUT --data {3} --user {0}:{1} {2}";
             var arguments = string.Format(fmt, QuoteArgument(user), QuoteArgument(password), QuoteArgument(url), r);
 
-            var p = new Process();
-            p.StartInfo.FileName = curlPath;
-            p.StartInfo.Arguments = arguments;
-            p.StartInfo.CreateNoWindow = true;
-            p.StartInfo.UseShellExecute = false;
-            p.StartInfo.RedirectStandardOutput = true;
+            using (var p = new Process())
+            {
+                p.StartInfo.FileName = curlPath;
+                p.StartInfo.Arguments = arguments;
+                p.StartInfo.CreateNoWindow = true;
+                p.StartInfo.UseShellExecute = false;
+                p.StartInfo.RedirectStandardOutput = true;
 
-            p.Start();
-            var s = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
+                p.Start();
+                var s = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                p.StandardOutput.Close();
 
-            return s;
+                return s;
+            }
         }
 
         public string Post(string url, string user, string password, string request, bool requestIsFileName)
@@ -64,18 +70,21 @@ namespace BasecampFileUploader
             const string fmt = "--include --header \"Accept: application/xml\" --header \"Content-Type: application/xml\" --data {3} --user {0}:{1} {2}";
             var arguments = string.Format(fmt, QuoteArgument(user), QuoteArgument(password), QuoteArgument(url), r);
 
-            var p = new Process();
-            p.StartInfo.FileName = curlPath;
-            p.StartInfo.Arguments = arguments;
-            p.StartInfo.CreateNoWindow = true;
-            p.StartInfo.UseShellExecute = false;
-            p.StartInfo.RedirectStandardOutput = true;
+            using (var p = new Process())
+            {
+                p.StartInfo.FileName = curlPath;
+                p.StartInfo.Arguments = arguments;
+                p.StartInfo.CreateNoWindow = true;
+                p.StartInfo.UseShellExecute = false;
+                p.StartInfo.RedirectStandardOutput = true;
 
-            p.Start();
-            var s = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
+                p.Start();
+                var s = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                p.StandardOutput.Close();
 
-            return s;
+                return s;
+            }
         }
 
         public string PostBinaryFile(string url, string user, string password, string file)
@@ -88,18 +97,21 @@ namespace BasecampFileUploader
             const string fmt = "--include --header \"Accept: application/xml\" --header \"Content-Type: application/octet-stream\" --data-binary {3} --user {0}:{1} {2}"; 
             var arguments = string.Format(fmt, QuoteArgument(user), QuoteArgument(password), QuoteArgument(url), f);
 
-            var p = new Process();
-            p.StartInfo.FileName = curlPath;
-            p.StartInfo.Arguments = arguments;
-            p.StartInfo.CreateNoWindow = true;
-            p.StartInfo.UseShellExecute = false;
-            p.StartInfo.RedirectStandardOutput = true;
+            using (var p = new Process())
+            {
+                p.StartInfo.FileName = curlPath;
+                p.StartInfo.Arguments = arguments;
+                p.StartInfo.CreateNoWindow = true;
+                p.StartInfo.UseShellExecute = false;
+                p.StartInfo.RedirectStandardOutput = true;
 
-            p.Start();
-            var response = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
+                p.Start();
+                var response = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                p.StandardOutput.Close();
 
-            return response;
+                return response;
+            }
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace BasecampFileUploader
 
             try
             {
-                using( var wr = ((HttpWebResponse) req.GetResponse()) as HttpWebResponse )
+                using( var wr = (HttpWebResponse) req.GetResponse() )
                 {
                     using( var sr = new StreamReader( wr.GetResponseStream() ) )
                     {

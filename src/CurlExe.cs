@@ -42,9 +42,9 @@ namespace BasecampFileUploader
             var curlPath = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "./curl/curl.exe"));
             // With requestIsFileName, the "@" prefix makes curl read the body from that file.
             // Otherwise the text itself is the body.
-            var r = QuoteArgument(requestIsFileName ? "@" + request : request);
+            var data = QuoteArgument(requestIsFileName ? "@" + request : request);
             const string fmt = "--include --header \"Accept: application/xml\" --header \"Content-Type: application/xml\" -X PUT --data {3} --user {0}:{1} {2}";
-            var arguments = string.Format(fmt, QuoteArgument(user), QuoteArgument(password), QuoteArgument(url), r);
+            var arguments = string.Format(fmt, QuoteArgument(user), QuoteArgument(password), QuoteArgument(url), data);
 
             using (var p = new Process())
             {
@@ -55,20 +55,20 @@ namespace BasecampFileUploader
                 p.StartInfo.RedirectStandardOutput = true;
 
                 p.Start();
-                var s = p.StandardOutput.ReadToEnd();
+                var response = p.StandardOutput.ReadToEnd();
                 p.WaitForExit();
                 p.StandardOutput.Close();
 
-                return s;
+                return response;
             }
         }
 
         public string Post(string url, string user, string password, string request, bool requestIsFileName)
         {
             var curlPath = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "./curl/curl.exe"));
-            var r = QuoteArgument(requestIsFileName ? "@" + request : request);
+            var data = QuoteArgument(requestIsFileName ? "@" + request : request);
             const string fmt = "--include --header \"Accept: application/xml\" --header \"Content-Type: application/xml\" --data {3} --user {0}:{1} {2}";
-            var arguments = string.Format(fmt, QuoteArgument(user), QuoteArgument(password), QuoteArgument(url), r);
+            var arguments = string.Format(fmt, QuoteArgument(user), QuoteArgument(password), QuoteArgument(url), data);
 
             using (var p = new Process())
             {
@@ -79,23 +79,23 @@ namespace BasecampFileUploader
                 p.StartInfo.RedirectStandardOutput = true;
 
                 p.Start();
-                var s = p.StandardOutput.ReadToEnd();
+                var response = p.StandardOutput.ReadToEnd();
                 p.WaitForExit();
                 p.StandardOutput.Close();
 
-                return s;
+                return response;
             }
         }
 
         public string PostBinaryFile(string url, string user, string password, string file)
         {
             var curlPath = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "./curl/curl.exe"));
-            string f = QuoteArgument("@" + file);
+            string data = QuoteArgument("@" + file);
 
             // --data-binary sends the file bytes unchanged, whereas --data would strip newlines
             // from file content.
             const string fmt = "--include --header \"Accept: application/xml\" --header \"Content-Type: application/octet-stream\" --data-binary {3} --user {0}:{1} {2}"; 
-            var arguments = string.Format(fmt, QuoteArgument(user), QuoteArgument(password), QuoteArgument(url), f);
+            var arguments = string.Format(fmt, QuoteArgument(user), QuoteArgument(password), QuoteArgument(url), data);
 
             using (var p = new Process())
             {
